@@ -41,18 +41,18 @@ namespace SudokuCracker
             Console.Write("Solving.... ");
             
             // Crack it!
-            var startTime = DateTime.Now; Crack();
+            var startTime = DateTime.Now; bool solved = Crack();
             var lenTime = DateTime.Now.Subtract(startTime);
             // DateTime.Now gives wall-clock time, so very short solves may show 0ms.
             Console.WriteLine((long)lenTime.TotalMilliseconds + "ms");
-            Print();
+            if(solved) Print(); else Console.WriteLine("No solution");
             Console.WriteLine("\n\nPress any key to continue...");
             Console.ReadLine();
             // Done!
         }
         
-        // Brute force it with backtracking
-        private static void Crack()
+        // Brute force it with backtracking; false when the puzzle has no solution
+        private static bool Crack()
         {
             // (i, j) is the current cell and num is the next digit to try there, from 1 to 9.
             int i = 0, j = 0, num = 1;
@@ -61,7 +61,7 @@ namespace SudokuCracker
             {
                 // Only set blank
                 if(grid[i, j] < 0)
-                    if(!GoNext(ref i, ref j)) return;
+                    if(!GoNext(ref i, ref j)) return true;
                 
                 // A rejected digit moves on to the next one. Once 9 has failed, the search
                 // backtracks to the previous guess.
@@ -74,6 +74,7 @@ namespace SudokuCracker
                     {
                         // The previous blank resumes from the digit it held, so digits below it
                         // are not tried again.
+                        if(guesses.Count == 0) return false; // No guess left: no solution
                         num = guesses.Pop(); // Recheck last guess
                         
                         // Reset and backtrack in box
@@ -90,7 +91,7 @@ namespace SudokuCracker
                     
                     // Reset last guess and continue brute forcing
                     num = 1;
-                    if(!GoNext(ref i, ref j)) return;
+                    if(!GoNext(ref i, ref j)) return true;
                 }
             }
         }

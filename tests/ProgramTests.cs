@@ -56,6 +56,16 @@ namespace SudokuCracker.Tests
         }
 
         [Fact]
+        public void ReportsPuzzleWithNoSolution()
+        {
+            var (exitCode, output) = Run("012345678\n900000000\n" + string.Concat(Enumerable.Repeat("000000000\n", 7)));
+
+            Assert.Equal(0, exitCode);
+            Assert.Contains("No solution", output);
+            Assert.DoesNotContain("+---+", output);
+        }
+
+        [Fact]
         public void RefusesLineWithSeparators()
         {
             var (exitCode, output) = Run(
