@@ -18,7 +18,7 @@ namespace SudokuCracker
         static void Main(string[] args)
         {
             // Read and parse sudoku grid format
-            var tmpgrid = new int[9,9];
+            grid = new int[9,9];
             
             for(int r = 0; r < 9; r++)
             {
@@ -29,12 +29,9 @@ namespace SudokuCracker
                 for(int c = 0; c < 9; c++)
                 {
                     // Parse and then convert into all negatives
-                    tmpgrid[r, c] = int.Parse(line.Substring(c, 1)) * -1;
+                    grid[r, c] = int.Parse(line.Substring(c, 1)) * -1;
                 }
             }
-            
-            // Bind 
-            grid = tmpgrid;
             
             // Let the people know
             Console.Clear();
